@@ -1,0 +1,74 @@
+/*
+ * Main-weapon button, shown only in the ChooseRobot state with the MainMenu sub-state. A tap
+ * counts only when exactly one finger is down and the touch both begins and ends over the button.
+ * The tap plays a sound and moves the sub-state to MainWeapon, which hides the main-menu buttons
+ * on the next frame.
+ */
+using UnityEngine;
+
+public class ChooseMainWeaponButton : CustomButtonTextures {
+	private GUITexture gui;
+	private bool touchBegan;
+	
+	private StartFactory factoryScript;
+	// Use this for initialization
+	void Start () {
+		GameObject factory = GameObject.Find("StartFactory");
+		factoryScript = factory.GetComponent("StartFactory") as StartFactory;
+		gui = GetComponent<GUITexture>();
+		touchBegan = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (factoryScript.GetFactoryState() == StartFactory.FactoryState.ChooseRobot 
+			&& factoryScript.GetChooseRobotState() == StartFactory.ChooseRobotState.MainMenu) {
+			ButtonEnabled(true);
+						
+			if (Input.touchCount == 1) {
+    			for(int i = 0; i < Input.touchCount; i++) {
+					// Only the first touch that lands on the button is processed, and the break
+					// ends the scan.
+					if(gui.HitTest(Input.GetTouch(i).position, Camera.main)) {
+						Touch t = Input.GetTouch(i);
+						switch (t.phase) {
+							case TouchPhase.Began:
+								touchBegan = true;
+			 					Touched(true);
+								break;
+			 				case TouchPhase.Moved:
+			 				case TouchPhase.Stationary:
+								Touched(true);
+								break;
+			  				case TouchPhase.Ended:
+								if (touchBegan) {
+									PerformAction();
+								}
+								touchBegan = false;
+								Touched(false);
+								break;
+							default:
+								touchBegan = false;
+								Touched(false);
+								break;
+						}
+						break;
+					}
+				}
+			}
+		}
+		else {
+			ButtonEnabled(false);
+		}
+	}
+	
+	void OnMouseDown () {
+		PerformAction();
+	}
+	
+	void PerformAction()
+	{
+		PlaySound();
+		factoryScript.SetChooseRobotState(StartFactory.ChooseRobotState.MainWeapon);
+	}
+}

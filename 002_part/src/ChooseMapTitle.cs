@@ -1,0 +1,24 @@
+/*
+ * Shows its label only while StartFactory reports the ChooseMap state and hides it otherwise,
+ * checking again every frame.
+ */
+using UnityEngine;
+
+public class ChooseMapTitle : CustomLabel {
+	private StartFactory factoryScript;
+	// Use this for initialization
+	void Start () {
+		GameObject factory = GameObject.Find("StartFactory");
+		factoryScript = factory.GetComponent("StartFactory") as StartFactory;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (factoryScript.GetFactoryState() == StartFactory.FactoryState.ChooseMap) {
+			LabelEnabled(true);
+		}
+		else {
+			LabelEnabled(false);
+		}
+	}
+}

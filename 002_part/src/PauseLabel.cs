@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class PauseLabel : CustomLabel {
+	
+	private StartStage stageScript;
+	
+	// Use this for initialization
+	void Start () {
+		GameObject gameObject = GameObject.Find("StartStage");
+		stageScript = gameObject.GetComponent("StartStage") as StartStage;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(stageScript.GetStageState() == StartStage.StageState.Pause)
+		{
+			LabelEnabled(true);
+		}else
+		{
+			LabelEnabled(false);
+		}
+	}
+}
