@@ -11,6 +11,16 @@ public class Host
 	// Frames run after each command, so that native answers arrive and are drawn.
 	const int settleFrames = 3;
 
+	// The store's answers since the last report.
+	readonly List<string> storeAnswers = new List<string>();
+
+	public Host()
+	{
+		ItemMallManager._msgProductPurchasedEvent += p => storeAnswers.Add("purchased " + p);
+		ItemMallManager._msgProductPurchasFailedEvent += p => storeAnswers.Add("purchase failed " + p);
+		ItemMallManager._msgProductPurchasCancelledEvent += p => storeAnswers.Add("purchase cancelled " + p);
+	}
+
 	public bool Open(string scene, string payMethod)
 	{
 		Engine.Reset();
@@ -63,16 +73,23 @@ public class Host
 				Frames(count);
 				break;
 			case "tap":
-				GameObject target = Engine.Objects.FirstOrDefault(g => g.name == arg && g.active && g.guiTexture != null && g.guiTexture.enabled);
-				if (target == null) return "nothing to tap named " + arg + "\n";
-				Rect r = target.guiTexture.pixelInset;
-				Vector2 point = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+				Vector2 point;
+				if (!Place(arg, out point)) return "nothing to tap named " + arg + "\n";
 				Touch(point, point, TouchPhase.Began);
+				Touch(point, point, TouchPhase.Ended);
+				break;
+			case "hold":
+				int frames;
+				if (words.Length != 3 || !int.TryParse(words[2], out frames)) return "hold NAME FRAMES\n";
+				if (!Place(words[1], out point)) return "nothing to hold named " + words[1] + "\n";
+				Touch(point, point, TouchPhase.Began);
+				for (int i = 0; i < frames; i++) Touch(point, point, TouchPhase.Stationary);
 				Touch(point, point, TouchPhase.Ended);
 				break;
 			case "swipe":
 				if (arg != "left" && arg != "right") return "swipe left or right\n";
-				Vector2 from = new Vector2(Screen.width / 2, Screen.height / 2);
+				// Along the top strip, where nothing can be tapped.
+				Vector2 from = new Vector2(Screen.width / 2, Screen.height - 10);
 				Vector2 to = from + new Vector2(arg == "left" ? -Screen.width / 3 : Screen.width / 3, 0);
 				Touch(from, from, TouchPhase.Began);
 				Touch(to, from, TouchPhase.Moved);
@@ -94,17 +111,58 @@ public class Host
 		Frame();
 	}
 
+	// The centre of the visible GUI texture of that name or path.
+	static bool Place(string name, out Vector2 point)
+	{
+		GameObject target = Engine.Objects.FirstOrDefault(g => (g.name == name || Path(g) == name) && Visible(g));
+		Rect r = target != null ? target.guiTexture.pixelInset : new Rect();
+		point = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+		return target != null;
+	}
+
+	static bool Visible(GameObject g)
+	{
+		return g.active && g.guiTexture != null && g.guiTexture.enabled;
+	}
+
+	static string Path(GameObject g)
+	{
+		return g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
+	}
+
+	// The number a row of digit textures shows, most significant first; null when none shows.
+	static string Number(IEnumerable<GameObject> digits)
+	{
+		string number = string.Concat(digits.Where(Visible).Select(d => d.guiTexture.texture.name).Where(n => n.Length == 1 && char.IsDigit(n[0])));
+		return number.Length > 0 ? number : null;
+	}
+
 	public string Report()
 	{
 		StringBuilder report = new StringBuilder();
 		report.Append("scene: " + Application.loadedLevelName + Scenes.State() + "\n");
-		foreach (GameObject go in Engine.Objects.Where(g => g.active && g.guiTexture != null && g.guiTexture.enabled))
+		foreach (GameObject go in Engine.Objects)
 		{
-			report.Append("  [" + go.name + "] " + (go.guiTexture.texture != null ? go.guiTexture.texture.name : "-") + "\n");
+			string number = null;
+			if (go.GetComponent<DisplayNumbers>() != null)
+			{
+				number = Number(Enumerable.Range(0, 10).Select(i => go.transform.Find("Digit" + (9 - i))).Where(t => t != null).Select(t => t.gameObject));
+			}
+			else if (go.GetComponent<TextureNum>() != null)
+			{
+				number = Number(go.GetComponent<TextureNum>().digitTexture.Select(t => t.gameObject));
+			}
+			if (number != null) report.Append("  " + Path(go) + " = " + number + "\n");
+		}
+		foreach (GameObject go in Engine.Objects.Where(g => Visible(g) && g.tag != "Digit" && g.tag != "Comma" && g.transform.parent?.GetComponent<TextureNum>() == null))
+		{
+			report.Append("  [" + Path(go) + "] " + (go.guiTexture.texture != null ? go.guiTexture.texture.name : "-") + "\n");
 		}
 		foreach (string label in earlierLabels) report.Append("  label (earlier): " + label + "\n");
 		earlierLabels.Clear();
 		foreach (string label in GUI.labels) report.Append("  label: " + label + "\n");
+		foreach (string answer in storeAnswers) report.Append("  store: " + answer + "\n");
+		storeAnswers.Clear();
 		foreach (string url in Application.openedURLs) report.Append("  opened: " + url + "\n");
 		if (Application.quit) report.Append("  quit\n");
 		return report.ToString();

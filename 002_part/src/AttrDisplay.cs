@@ -116,6 +116,9 @@ public class AttrDisplay : MonoBehaviour {
 						if(display){setDisplay(false);}
 					}	
 					break;
+				default:
+					if(display){setDisplay(false);}
+					break;
 			}
 		}else{
 			if(display){setDisplay(false);}

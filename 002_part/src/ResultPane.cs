@@ -51,6 +51,7 @@ public class ResultPane : MonoBehaviour {
 		restartButton.buttonEventHandler += OnButtonClick;
 		nextButton.buttonEventHandler += OnButtonClick;
 		quitButton.buttonEventHandler += OnButtonClick;
+		transform.Find("EnergyButton").gameObject.GetComponent<GUITextureButton>().buttonEventHandler += OnButtonClick;
 		
 		stageProgresNum = transform.Find("StageNum").gameObject.GetComponent<DisplayNumbers>();
 		

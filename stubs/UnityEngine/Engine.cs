@@ -20,10 +20,22 @@ namespace UnityEngine
 		// Every live object of the scene, in creation order.
 		public static GameObject[] Objects { get { return GameObject.all.ToArray(); } }
 
+		// What scripts threw; as in the engine, a script's exception is logged and the frame goes on.
+		public static readonly List<string> errors = new List<string>();
+
 		public static void Invoke(Component c, string method)
 		{
 			MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			if (m != null) m.Invoke(c, null);
+			try
+			{
+				if (m != null) m.Invoke(c, null);
+			}
+			catch (TargetInvocationException e)
+			{
+				string error = c.GetType().Name + "." + method + ": " + e.InnerException;
+				errors.Add(error);
+				Console.WriteLine("[error] " + error);
+			}
 		}
 
 		internal static void AwakeObject(GameObject go)
@@ -46,6 +58,13 @@ namespace UnityEngine
 			foreach (GameObject go in GameObject.all.ToArray()) if (go.active && !go.destroyed) AwakeObject(go);
 		}
 
+		// Takes an object tree out of the scene, as an asset that Instantiate copies into it.
+		public static GameObject MakePrefab(GameObject go)
+		{
+			foreach (GameObject part in go.transform.Tree()) GameObject.all.Remove(part);
+			return go;
+		}
+
 		// Destroys everything but the kept objects and builds the named scene.
 		public static void LoadScene(string level)
 		{
@@ -59,6 +78,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in GameObject.all.ToArray()) go.DestroyTree();
 			messages.Clear();
+			errors.Clear();
 			pendingLevel = null;
 			Input.Clear();
 			GUI.Clear();
