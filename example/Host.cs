@@ -23,7 +23,9 @@ public class Host
 
 	public bool Open(string scene, string payMethod)
 	{
+		RuntimePlatform platform = Application.platform;
 		Engine.Reset();
+		Application.platform = platform;
 		Engine.SceneBuilder = level => Scenes.Build(level, payMethod);
 		if (!Scenes.Names.Contains(scene)) return false;
 		Engine.LoadScene(scene);

@@ -8,10 +8,11 @@ public static class Program
 	{
 		if (args.Length == 0)
 		{
-			Console.WriteLine("usage: example SCENE [PAYMETHOD]; scenes: " + string.Join(", ", Scenes.Names));
+			Console.WriteLine("usage: example SCENE [PAYMETHOD [PLATFORM]]; scenes: " + string.Join(", ", Scenes.Names));
 			return 2;
 		}
 		Host host = new Host();
+		if (args.Length > 2) UnityEngine.Application.platform = (UnityEngine.RuntimePlatform)Enum.Parse(typeof(UnityEngine.RuntimePlatform), args[2], true);
 		if (!host.Open(args[0], args.Length > 1 ? args[1] : null))
 		{
 			Console.WriteLine("unknown scene " + args[0] + "; scenes: " + string.Join(", ", Scenes.Names));

@@ -3,22 +3,15 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class PluginTests
+public class PluginTests : SceneTest
 {
-	static string Run(Host host, params string[] lines)
-	{
-		string last = null;
-		foreach (string line in lines) last = host.Run(line);
-		return last;
-	}
-
 	[Fact]
 	public void KPaySampleShowsReturnedValueThenUnpaidAnswer()
 	{
 		Host host = Fresh.Scene("kpay");
-		Assert.Contains("label: false", Run(host, "click isKPayExist"));
-		Assert.Contains("label: checkKPayExist: true", Run(host, "click init", "click isKPayExist"));
-		string report = Run(host, "click pay");
+		Assert.Contains("label: false", host.Run("click isKPayExist"));
+		Assert.Contains("label: checkKPayExist: true", host.Run("click init", "click isKPayExist"));
+		string report = host.Run("click pay");
 		Assert.Contains("label (earlier): true", report);
 		Assert.Contains("label: payFailed: com.albelix.armorslays.buymoney150000", report);
 	}
@@ -27,8 +20,8 @@ public class PluginTests
 	public void PlasmaSampleShowsCancelledPurchase()
 	{
 		Host host = Fresh.Scene("plasma");
-		Assert.Contains("label: checkPlasmaExist: true", Run(host, "click init", "click isKPayExist"));
-		string report = Run(host, "click pay");
+		Assert.Contains("label: checkPlasmaExist: true", host.Run("click init", "click isKPayExist"));
+		string report = host.Run("click pay");
 		Assert.Contains("label (earlier): true", report);
 		Assert.Contains("label: payCancelled", report);
 	}
@@ -37,16 +30,16 @@ public class PluginTests
 	public void AsiaPaySampleAnswersThroughItsManagerOnlyAfterInit()
 	{
 		Host host = Fresh.Scene("asiapay");
-		Assert.Contains("label: false", Run(host, "click pay equip0"));
-		Assert.Contains("label: purchaseFailed: com.albelix.armorslays.equip0", Run(host, "click init", "click pay equip0"));
-		Assert.Contains("label: purchaseFailed: com.albelix.armorslays.buymoney150000", Run(host, "click pay money150000"));
+		Assert.Contains("label: false", host.Run("click pay equip0"));
+		Assert.Contains("label: purchaseFailed: com.albelix.armorslays.equip0", host.Run("click init", "click pay equip0"));
+		Assert.Contains("label: purchaseFailed: com.albelix.armorslays.buymoney150000", host.Run("click pay money150000"));
 	}
 
 	[Fact]
 	public void SmkSampleShowsExistCountAndUnpaidPay()
 	{
 		Host host = Fresh.Scene("smk");
-		string report = Run(host, "click SMK Plugin checkSMKExist()");
+		string report = host.Run("click SMK Plugin checkSMKExist()");
 		Assert.Contains("label: Plugin SMK Exist: false", report);
 		List<string> failures = new List<string>();
 		SMKPluginMsgManager.ParamPayFailedDelegate failed = failures.Add;
@@ -56,7 +49,7 @@ public class PluginTests
 		SMKPluginMsgManager.validatePaidDelegateEvent += validated;
 		try
 		{
-			report = Run(host, "click SMK Plugin init()", "click SMK Plugin checkSMKExist()", "click SMK Plugin pay()", "click SMK Plugin query()", "click SMK Plugin getPaidCount()", "click SMK Plugin validate()");
+			report = host.Run("click SMK Plugin init()", "click SMK Plugin checkSMKExist()", "click SMK Plugin pay()", "click SMK Plugin query()", "click SMK Plugin getPaidCount()", "click SMK Plugin validate()");
 		}
 		finally
 		{
@@ -81,7 +74,7 @@ public class PluginTests
 		string report;
 		try
 		{
-			report = Run(host, "click SMK Plugin init()", "click SMK Plugin pay()", "click SMK Plugin getPaidCount()", "click SMK Plugin validate()");
+			report = host.Run("click SMK Plugin init()", "click SMK Plugin pay()", "click SMK Plugin getPaidCount()", "click SMK Plugin validate()");
 		}
 		finally
 		{
