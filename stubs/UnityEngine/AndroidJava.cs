@@ -17,12 +17,6 @@ namespace UnityEngine
 			this.instance = instance;
 		}
 
-		public AndroidJavaObject(string className, params object[] args)
-		{
-			type = typeof(AndroidJavaObject).Assembly.GetType(className) ?? throw new Exception("java.lang.ClassNotFoundException: " + className);
-			instance = args.Length == 0 ? Activator.CreateInstance(type) : Activator.CreateInstance(type, Unwrap(args));
-		}
-
 		public void Call(string method, params object[] args) { Invoke(instance, method, args); }
 		public T Call<T>(string method, params object[] args) { return Wrap<T>(Invoke(instance, method, args)); }
 		public void CallStatic(string method, params object[] args) { Invoke(null, method, args); }

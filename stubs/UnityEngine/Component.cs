@@ -28,9 +28,7 @@ namespace UnityEngine
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
 		internal Component Clone()
 		{
@@ -78,9 +76,7 @@ namespace UnityEngine
 		}
 
 		public void Translate(Vector3 translation) { localPosition += translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
-		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string name) { return Find(name); }
@@ -105,11 +101,10 @@ namespace UnityEngine
 				foreach (GameObject go in child.Tree()) yield return go;
 		}
 
-		public new T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-
-		public new T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
+		// The components of this object and its descendants whose objects are active.
+		public new T[] GetComponentsInChildren<T>() where T : Component
 		{
-			return Tree().Where(g => includeInactive || g.active).SelectMany(g => g.components.OfType<T>()).ToArray();
+			return Tree().Where(g => g.active).SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 	}
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public static bool quiet;
 		public static void Log(object message) { if (!quiet) Console.WriteLine("[log] " + message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
 	public static class Screen
@@ -59,9 +58,6 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out object v) ? (int)v : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) ? (string)v : defaultValue; }
-		public static void SetString(string key, string value) { values[key] = value; }
-		public static void Save() { }
 		public static void DeleteAll() { values.Clear(); }
 	}
 
@@ -96,8 +92,6 @@ namespace UnityEngine
 		{
 			return enabled && gameObject.active && pixelInset.Contains(screenPosition);
 		}
-
-		public bool HitTest(Vector3 screenPosition) { return HitTest(screenPosition, null); }
 	}
 
 	public class Renderer : Component
@@ -107,11 +101,14 @@ namespace UnityEngine
 
 	public class TrailRenderer : Renderer { }
 
+	// Plays one clip at a time for clipLength seconds of game time.
 	public class Animation : Behaviour
 	{
-		public string playing;
-		public bool IsPlaying(string name) { return playing == name; }
-		public void Play(string name) { playing = name; }
+		public float clipLength = 0.5f;
+		string playing;
+		float end;
+		public bool IsPlaying(string name) { return playing == name && Time.time < end; }
+		public void Play(string name) { playing = name; end = Time.time + clipLength; }
 	}
 
 	public class Camera : Behaviour

@@ -44,7 +44,6 @@ namespace UnityEngine
 			else obj.destroyed = true;
 		}
 
-		public static void Destroy(Object obj, float delay) { Destroy(obj); }
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
