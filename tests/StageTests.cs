@@ -193,10 +193,11 @@ public class StageTests : SceneTest
 		Assert.Contains("scene: garage", host.Run("stage GameOver", "tap ResultPane/QuitButton"));
 	}
 
-	// Plays the free map to its last stage and clears it.
+	// Goes from the garage to the free map's last stage and clears it.
 	static Host ClearTheFreeMap(string payMethod)
 	{
-		Host host = Fresh.Scene("stage", payMethod);
+		Host host = Fresh.Scene("garage", payMethod);
+		host.Run("tap StartButton", "tap StartButton", "tap StartButton", "tap StartButton");
 		PlayerPrefs.SetInt("MapStage" + StartFactory.ChooseMapType.Jungle, 3);
 		host.Run("stage Restart", "stage GameFinished 10", "frames 40");
 		return host;

@@ -65,6 +65,10 @@ public class StartFactory : MonoBehaviour {
 	}
 
 	void Update () {
+		// The kept object outlives the garage's scene; it waits until the garage is loaded again.
+		if (selectScript == null) {
+			return;
+		}
 		if (_forceChooseRobotBody) {
 			_forceChooseRobotBody = false;
 			SetFactoryState(FactoryState.ChooseRobot);

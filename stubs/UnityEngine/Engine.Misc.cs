@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static int height = 320;
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, OSXEditor }
+	public enum RuntimePlatform { Android, IPhonePlayer }
 
 	public static class Application
 	{

@@ -140,16 +140,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			if (name.Contains("/"))
-			{
-				string[] path = name.Trim('/').Split('/');
-				foreach (GameObject root in all.Where(g => g.isActive && g.transform.parent == null && g.name == path[0]).ToArray())
-				{
-					Transform t = root.transform.Find(string.Join("/", path.Skip(1)));
-					if (t != null && t.gameObject.isActive) return t.gameObject;
-				}
-				return null;
-			}
 			return all.FirstOrDefault(g => g.isActive && g.name == name);
 		}
 

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None, Escape, Menu, Home }
+	public enum KeyCode { None, Escape }
 
 	public struct Touch
 	{
