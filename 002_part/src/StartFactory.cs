@@ -401,23 +401,20 @@ public class StartFactory : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The fields every part class has. A missing part has level 0, no ids and no levels.
+	/// The fields every part class has, and its own level lookup. A missing part has level 0, no
+	/// ids and no levels.
 	/// </summary>
 	private struct Part {
 		public int level;
 		public int achievementId;
 		public int itemMallId;
-		public RobotSelection.LevelUpAttr[] levelUpAttr;
+		public System.Func<int, RobotSelection.LevelUpAttr> getLevelUpAttr;
 
-		public Part(int level, int achievementId, int itemMallId, RobotSelection.LevelUpAttr[] levelUpAttr) {
+		public Part(int level, int achievementId, int itemMallId, System.Func<int, RobotSelection.LevelUpAttr> getLevelUpAttr) {
 			this.level = level;
 			this.achievementId = achievementId;
 			this.itemMallId = itemMallId;
-			this.levelUpAttr = levelUpAttr;
-		}
-
-		public RobotSelection.LevelUpAttr getLevelUpAttr(int level) {
-			return level > 0 && levelUpAttr.Length >= level ? levelUpAttr[level - 1] : null;
+			this.getLevelUpAttr = getLevelUpAttr;
 		}
 	}
 
@@ -425,30 +422,30 @@ public class StartFactory : MonoBehaviour {
 		switch (state) {
 		case ChooseRobotState.Body:
 			RobotSelection.AttrBody body = selectScript.GetAttrBody(id);
-			if (body != null) return new Part(body.enabledLevel, body.achievementId, body.itemMallId, body.levelUpAttr);
+			if (body != null) return new Part(body.enabledLevel, body.achievementId, body.itemMallId, body.getLevelUpAttr);
 			break;
 		case ChooseRobotState.Booster:
 			RobotSelection.AttrBooster booster = selectScript.GetAttrBooster(id);
-			if (booster != null) return new Part(booster.enabledLevel, booster.achievementId, booster.itemMallId, booster.levelUpAttr);
+			if (booster != null) return new Part(booster.enabledLevel, booster.achievementId, booster.itemMallId, booster.getLevelUpAttr);
 			break;
 		case ChooseRobotState.MainWeapon:
 			RobotSelection.AttrMainWeapon mainWeapon = selectScript.GetAttrMainWeapon(id);
-			if (mainWeapon != null) return new Part(mainWeapon.enabledLevel, mainWeapon.achievementId, mainWeapon.itemMallId, mainWeapon.levelUpAttr);
+			if (mainWeapon != null) return new Part(mainWeapon.enabledLevel, mainWeapon.achievementId, mainWeapon.itemMallId, mainWeapon.getLevelUpAttr);
 			break;
 		case ChooseRobotState.SubWeaponA:
 			RobotSelection.AttrSubWeaponA subWeaponA = selectScript.GetAttrSubWeaponA(id);
-			if (subWeaponA != null) return new Part(subWeaponA.enabledLevel, subWeaponA.achievementId, subWeaponA.itemMallId, subWeaponA.levelUpAttr);
+			if (subWeaponA != null) return new Part(subWeaponA.enabledLevel, subWeaponA.achievementId, subWeaponA.itemMallId, subWeaponA.getLevelUpAttr);
 			break;
 		case ChooseRobotState.SubWeaponB:
 			RobotSelection.AttrSubWeaponB subWeaponB = selectScript.GetAttrSubWeaponB(id);
-			if (subWeaponB != null) return new Part(subWeaponB.enabledLevel, subWeaponB.achievementId, subWeaponB.itemMallId, subWeaponB.levelUpAttr);
+			if (subWeaponB != null) return new Part(subWeaponB.enabledLevel, subWeaponB.achievementId, subWeaponB.itemMallId, subWeaponB.getLevelUpAttr);
 			break;
 		case ChooseRobotState.Core:
 			RobotSelection.AttrCore core = selectScript.GetAttrCore(id);
-			if (core != null) return new Part(core.enabledLevel, core.achievementId, core.itemMallId, core.levelUpAttr);
+			if (core != null) return new Part(core.enabledLevel, core.achievementId, core.itemMallId, core.getLevelUpAttr);
 			break;
 		}
-		return new Part(0, -1, -1, new RobotSelection.LevelUpAttr[0]);
+		return new Part(0, -1, -1, level => null);
 	}
 
 	private static IronSlaysMain.SavedType GetSavedType(ChooseRobotState state) {
