@@ -102,14 +102,16 @@ namespace UnityEngine
 				if (target != null) target.SendMessage(m[1], m[2]);
 			}
 			GUI.BeginFrame();
-			foreach (Behaviour b in Live())
+			// What is made during the frame starts in the next one, so one list serves every pass.
+			List<Behaviour> live = Live();
+			foreach (Behaviour b in live)
 			{
 				if (b.started || !Runs(b)) continue;
 				b.started = true;
 				Invoke(b, "Start");
 			}
-			foreach (Behaviour b in Live()) if (b.started && Runs(b)) Invoke(b, "Update");
-			foreach (Behaviour b in Live()) if (b.started && Runs(b)) Invoke(b, "OnGUI");
+			foreach (Behaviour b in live) if (b.started && Runs(b)) Invoke(b, "Update");
+			foreach (Behaviour b in live) if (b.started && Runs(b)) Invoke(b, "OnGUI");
 			GUI.EndFrame();
 			Input.Clear();
 			Time.Advance();
