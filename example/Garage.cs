@@ -85,7 +85,8 @@ public static class Garage
 		}
 		Numbers("LevelDisplay", null, 2).gameObject.AddComponent<LevelDisplay>();
 		GameObject cost = Object("EnegyCost");
-		Hidden("EnegyIcon", cost.transform);
+		// EnegyCost only switches its children's active flag, so the icon starts inactive, not disabled.
+		Shown("EnegyIcon", cost.transform).active = false;
 		cost.AddComponent<EnegyCost>();
 		GameObject bar = Object("BarPoints");
 		for (int i = 0; i < 3; i++) Shown("BarPoint" + i, bar.transform).AddComponent<CustomGUITexture>();

@@ -73,12 +73,19 @@ public class GarageTests : SceneTest
 	public void BuyingAPartPaysItsCostAndGivesLevelOne()
 	{
 		Host host = Fresh.Scene("garage");
-		string report = host.Run("tap StartButton", "tap ChooseBodyButton", "swipe left", "tap BuyButton");
+		Assert.Contains("[EnegyCost/EnegyIcon]", host.Run("tap StartButton", "tap ChooseBodyButton"));
+		string report = host.Run("swipe left", "tap BuyButton");
+		Assert.DoesNotContain("EnegyIcon", report);
 		Assert.Contains("NewBuyPane/MoneyCost = 1000", report);
 		report = host.Run("tap NewBuyPane/OKButton");
 		Assert.Contains("money 2000, energy 2", report);
 		Assert.Contains("LevelDisplay = 1", report);
+		Assert.Contains("AttrDisplay/EngAttrNum1-1 = 40", report);
 		Assert.Equal(1, Factory().getItemLevel(1));
+		report = host.Run("swipe right");
+		Assert.Contains("AttrDisplay/EngAttrNum1-1 = 20", report);
+		Assert.Contains("[EnegyCost/EnegyIcon]", report);
+		host.Run("swipe left");
 
 		report = host.Run("tap BackButton", "tap EquipPane/NoButton", "tap ChooseBoosterButton", "swipe right", "tap BuyButton", "tap BuyYesButton");
 		Assert.Contains("money 1500, energy 2", report);
@@ -173,6 +180,7 @@ public class GarageTests : SceneTest
 		com.albelix.PaymentStandIn.answerPaid = true;
 		report = host.Run("tap UnlockMapStageBtn", "tap ItemmallBuyPane/YesButton");
 		Assert.Contains("money 83000", report);
+		Assert.True(Fresh.Get<IronSlaysMain>("IronSlaysMain").IsGameFinished(RobotSelection.AchMapType.Jungle));
 		Assert.Contains("[StartButton]", report);
 		Assert.Contains("ChooseAutoAim", host.Run("tap StartButton"));
 	}

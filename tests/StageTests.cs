@@ -38,8 +38,14 @@ public class StageTests : SceneTest
 	{
 		Host host = Fresh.Scene("stage");
 		host.Run("frames 10", "hold FiringStick 19");
-		Assert.Equal(4, Bullets(Bullet.BulletTargetType.TARGET_ENEMY).Count(b => b.power == 8 + 13));
-		Assert.Equal(2 * 2, Bullets(Bullet.BulletTargetType.TARGET_ENEMY).Count(b => b.power == 4 + 13));
+		// Gun power plus body 10, rifle 8, missiles 5 and 5, core 3.
+		Assert.Equal(4, Bullets(Bullet.BulletTargetType.TARGET_ENEMY).Count(b => b.power == 8 + 31));
+		Assert.Equal(2 * 2, Bullets(Bullet.BulletTargetType.TARGET_ENEMY).Count(b => b.power == 4 + 31));
+
+		// The left missile raised to level 2 in the garage's save adds its 7 instead of 5.
+		PlayerPrefs.SetInt("Level" + IronSlaysMain.SavedType.SubWeaponAList + 0, 2);
+		host.Run("stage Restart", "frames 10", "hold FiringStick 19");
+		Assert.Equal(4, Bullets(Bullet.BulletTargetType.TARGET_ENEMY).Count(b => b.power == 8 + 33));
 	}
 
 	[Fact]
@@ -48,12 +54,12 @@ public class StageTests : SceneTest
 		Host host = Fresh.Scene("stage");
 		EquipSpreadGun(host);
 		host.Run("frames 10", "hold FiringStick 1");
-		Assert.Equal(new[] { -15f, 0f, 15f }, Bullets(Bullet.BulletTargetType.TARGET_ENEMY).Where(b => b.power == 19).Select(b => b.transform.rotation.eulerAngles.y));
+		Assert.Equal(new[] { -15f, 0f, 15f }, Bullets(Bullet.BulletTargetType.TARGET_ENEMY).Where(b => b.power == 6 + 29).Select(b => b.transform.rotation.eulerAngles.y));
 
 		host.Run("stage Restart");
 		Player().GetComponent<Player>().buff = StartStage.BuffType.FirePower;
 		host.Run("frames 10", "hold FiringStick 1");
-		Assert.Equal(new[] { "SuperBullet(Clone)", "SuperBullet(Clone)", "SuperBullet(Clone)" }, Bullets(Bullet.BulletTargetType.TARGET_ENEMY).Where(b => b.power == 38).Select(b => b.name));
+		Assert.Equal(new[] { "SuperBullet(Clone)", "SuperBullet(Clone)", "SuperBullet(Clone)" }, Bullets(Bullet.BulletTargetType.TARGET_ENEMY).Where(b => b.power == (6 + 29) * 2).Select(b => b.name));
 	}
 
 	[Fact]
@@ -224,6 +230,7 @@ public class StageTests : SceneTest
 		Assert.Contains("money 83010", report);
 		Assert.Contains("[ItemmallBuyPaneInGame/PopMediumBgLabel] level-up-robot?", report);
 		Assert.Equal(1, Fresh.Get<StartStage>("StartStage").getIronSlaysMain().UnlockedStage);
+		Assert.True(Fresh.Get<StartStage>("StartStage").getIronSlaysMain().IsGameFinished(RobotSelection.AchMapType.Jungle));
 		Assert.Contains("factory ChooseRobot/Body", host.Run("tap ItemmallBuyPaneInGame/YesButton"));
 
 		host = ClearTheFreeMap("CM");

@@ -3,8 +3,9 @@
  * StartFactory and RobotSelection objects by name. Each frame it checks StartFactory's state:
  * while a robot part is being chosen and getBuyItemLevel for the current selection is above 1, it
  * shows the panel and fills up to three label and number rows from that part's level 1 stats;
- * otherwise it hides the panel. The display flag limits the show-and-fill to the hidden-to-shown
- * transition, so the numbers are written once per appearance.
+ * otherwise it hides the panel. The display flag and the shown id limit the show-and-fill to the
+ * hidden-to-shown transition or a change of selection, so the numbers are written once per part
+ * shown and always belong to the browsed part.
  */
 using UnityEngine;
 
@@ -22,6 +23,7 @@ public class AttrDisplay : MonoBehaviour {
 	private DisplayNumbers attrNum3_1;
 	
 	private bool display;
+	private int displayId = -1;
 	
 	// Use this for initialization
 	void Start () {
@@ -51,6 +53,8 @@ public class AttrDisplay : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		// Browsing to another part hides the panel, so the slot case below fills it for that part.
+		if(display && displayId != factoryScript.GetCurSelectionId()){setDisplay(false);}
 		// Outside the ChooseRobot state, the panel is hidden whatever slot is selected.
 		if(factoryScript.GetFactoryState() == StartFactory.FactoryState.ChooseRobot){
 			switch(factoryScript.GetChooseRobotState()){
@@ -157,6 +161,7 @@ public class AttrDisplay : MonoBehaviour {
 		attrNum3_1.hide();
 		
 		int id = factoryScript.GetCurSelectionId();
+		displayId = id;
 		int level = 1;
 		switch(factoryScript.GetChooseRobotState())
 		{

@@ -71,10 +71,11 @@ public class IronSlaysMain : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Records whether the map's last stage was cleared in play.
+	/// Records the map as finished, and a finish is never undone. The flag tells how: true for a
+	/// clear of its last stage in play, false for the paid unlock, which counts as the jungle's clear.
 	/// </summary>
 	public void UpdateGameFinished(RobotSelection.AchMapType map, bool flag) {
-		PlayerPrefs.SetInt("GameFinished" + map, flag ? 1 : 0);
+		PlayerPrefs.SetInt("GameFinished" + map, 1);
 	}
 
 	public bool IsGameFinished(RobotSelection.AchMapType map) {

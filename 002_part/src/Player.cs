@@ -17,17 +17,16 @@ public class Player : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The power of the equipped body and core at their levels.
+	/// The power of the equipped body, main weapon, both sub weapons and core at their levels.
 	/// </summary>
 	public int GetPower() {
 		int power = 0;
-		RobotSelection.AttrBody body = selectScript.GetAttrBody(selectScript.GetBodyId());
-		if (body != null && body.getLevelUpAttr(body.enabledLevel) != null) {
-			power += body.getLevelUpAttr(body.enabledLevel).power;
-		}
-		RobotSelection.AttrCore core = selectScript.GetAttrCore(selectScript.GetCoreId());
-		if (core != null && core.getLevelUpAttr(core.enabledLevel) != null) {
-			power += core.getLevelUpAttr(core.enabledLevel).power;
+		foreach (StartFactory.ChooseRobotState state in new[] { StartFactory.ChooseRobotState.Body, StartFactory.ChooseRobotState.MainWeapon,
+			StartFactory.ChooseRobotState.SubWeaponA, StartFactory.ChooseRobotState.SubWeaponB, StartFactory.ChooseRobotState.Core }) {
+			RobotSelection.LevelUpAttr attr = StartFactory.GetEquippedLevelUpAttr(selectScript, state);
+			if (attr != null) {
+				power += attr.power;
+			}
 		}
 		return power;
 	}

@@ -388,6 +388,14 @@ public class StartFactory : MonoBehaviour {
 		return GetPart(selectScript, chooseRobotState, id).getLevelUpAttr(level);
 	}
 
+	/// <summary>
+	/// The level row of the part equipped in the slot, at its level; null for an empty slot.
+	/// </summary>
+	public static RobotSelection.LevelUpAttr GetEquippedLevelUpAttr(RobotSelection selectScript, ChooseRobotState state) {
+		Part part = GetPart(selectScript, state, selectScript.GetSelectionId(state));
+		return part.getLevelUpAttr(part.level);
+	}
+
 	private static int GetPartCount(RobotSelection selectScript, ChooseRobotState state) {
 		switch (state) {
 		case ChooseRobotState.Body: return selectScript.attrBodyArray.Length;
