@@ -12,6 +12,14 @@ public class PlasmaSampleGui : MonoBehaviour
 		PlasmaPluginMsgManager.payCancelledEvent += payCancelled;
 	}
 
+	void OnDestroy()
+	{
+		PlasmaPluginMsgManager.checkPlasmaExistEvent -= checkPlasmaExist;
+		PlasmaPluginMsgManager.paySuccessfulEvent -= paySuccessful;
+		PlasmaPluginMsgManager.payFailedEvent -= payFailed;
+		PlasmaPluginMsgManager.payCancelledEvent -= payCancelled;
+	}
+
 	void OnGUI()
 	{
 		if(GUI.Button(new Rect(0, 0, 100, 50), "init"))

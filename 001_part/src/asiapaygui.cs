@@ -13,6 +13,13 @@ public class asiapaygui : MonoBehaviour {
 		AsiaPayPluginMsgManager.purchaseCancelledEvent += purchaseCancel;
 	}
 
+	void OnDestroy()
+	{
+		AsiaPayPluginMsgManager.purchaseSuccessfulEvent -= purchaseSuccessful;
+		AsiaPayPluginMsgManager.purchaseFailedEvent -= purchaseFailed;
+		AsiaPayPluginMsgManager.purchaseCancelledEvent -= purchaseCancel;
+	}
+
 	void OnGUI()
 	{
 		if(GUI.Button(new Rect(0, 0, 100, 50), "init"))

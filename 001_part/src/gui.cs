@@ -14,6 +14,13 @@ public class gui : MonoBehaviour
 		KPayPluginMsgManager.payFailedEvent += payFailed;
 	}
 
+	void OnDestroy()
+	{
+		KPayPluginMsgManager.checkKPayExistEvent -= checkKPayExist;
+		KPayPluginMsgManager.paySuccessfulEvent -= paySuccessful;
+		KPayPluginMsgManager.payFailedEvent -= payFailed;
+	}
+
 	void OnGUI()
 	{
 		if(GUI.Button(new Rect(0, 0, 100, 50), "init"))

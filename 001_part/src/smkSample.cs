@@ -24,6 +24,16 @@ public class smkSample : MonoBehaviour
 		SMKPluginMsgManager.duplicatePaidDelegateEvent += duplicatePaidDelegateEvent;
 	}
 
+	void OnDestroy()
+	{
+		SMKPluginMsgManager.checkSMKExistDelegateEvent -= checkSMKExistEvent;
+		SMKPluginMsgManager.payFailedDelegateEvent -= payFailedEvent;
+		SMKPluginMsgManager.paySucceededDelegateEvent -= paySucceededEvent;
+		SMKPluginMsgManager.getPaidCountDelegateEvent -= getPaidCountEvent;
+		SMKPluginMsgManager.validatePaidDelegateEvent -= validatePaiDelegateEvent;
+		SMKPluginMsgManager.duplicatePaidDelegateEvent -= duplicatePaidDelegateEvent;
+	}
+
 	void checkSMKExistEvent(bool param)
 	{
 		_checkSMKExistResult = param;
