@@ -120,6 +120,12 @@ public class GarageTests : SceneTest
 		Assert.Contains("[NewBuyPane/LevelAttrLabel]", report);
 		Assert.DoesNotContain("MoneyCost", report);
 		Assert.Contains("[ChooseCoreButton] ChooseCoreButton-touched", host.Run("tap NewBuyPane/BackButton", "tap BackButton"));
+
+		// With fewer bodies than sub weapons, a sub weapon past the last body still shows its costs.
+		RobotSelection selection = Fresh.Get<RobotSelection>("RobotSelection");
+		selection.attrBodyArray = selection.attrBodyArray.Take(1).ToArray();
+		Assert.Contains("NewBuyPane/MoneyCost = 700", host.Run("tap ChooseSubWeaponAButton", "swipe left", "tap BuyButton"));
+		Assert.Contains("NewBuyPane/MoneyCost = 900", host.Run("tap NewBuyPane/OKButton", "tap EquipButton", "tap LevelButton"));
 	}
 
 	[Fact]

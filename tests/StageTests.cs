@@ -31,6 +31,11 @@ public class StageTests : SceneTest
 		Assert.Contains("EnergyNum = 2", report);
 		Assert.Contains("[SlotCDL] laser-ready", report);
 		Assert.Equal(new Rect(10, 290, 64, 64).x, Fresh.Get<GUITexture>("SlotCDL").pixelInset.x);
+
+		// A robot whose sword is set in the scene but not yet mounted runs without a sword.
+		new GameObject("UnmountedRobot").AddComponent<EquipSword>().sword = Fresh.Get<RobotSelection>("RobotSelection").attrMainWeaponArray[0].getSwordProperty().sword;
+		host.Run("frames 1");
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
@@ -86,13 +91,24 @@ public class StageTests : SceneTest
 		for (int i = 0; i < 4; i++) Engine.Frame();
 		Assert.Equal(ShoulderGunShooting.CoolDownMode.Active, slot.mode);
 		Assert.Equal(100f, slot.coolDown);
+
+		// A spread shoulder gun whose model has no flash child mounts and fires from its tip.
+		GameObject laser = Fresh.Get<RobotSelection>("RobotSelection").attrSubWeaponAArray[1].subWeapon;
+		Object.Destroy(laser.transform.Find("GunFire").gameObject);
+		laser.GetComponent<Gun>().gunProperty.bulletNum = 3;
+		Player().GetComponent<EquipShoulderGun>().SetShoulderGun(laser, null);
+		Time.time += 1;
+		shots = Engine.Objects.Count(g => g.GetComponent<Bullet>() != null);
+		left.FireBullet();
+		Assert.Equal(shots + 3, Engine.Objects.Count(g => g.GetComponent<Bullet>() != null));
 	}
 
 	[Fact]
 	public void AnEnemyInSwordReachGetsASwingInsteadOfShots()
 	{
 		Host host = Fresh.Scene("stage");
-		GameObject.Find("MobRobot").transform.position = new Vector3(0, 0, 1);
+		// 1.8 is inside the sword's reach of 2, though its square is not.
+		GameObject.Find("MobRobot").transform.position = new Vector3(0, 0, 1.8f);
 		host.Run("frames 10", "hold FiringStick 3");
 		Assert.True(Player().animation.IsPlaying(global::Player.attack_anim));
 		Assert.Empty(Bullets(Bullet.BulletTargetType.TARGET_ENEMY));
@@ -170,11 +186,14 @@ public class StageTests : SceneTest
 	public void PaidEnergyIsAddedAndShown(string payMethod, int energy)
 	{
 		Host host = Fresh.Scene("stage", payMethod);
+		TextureNum number = Fresh.Get<TextureNum>("EnergyNum");
+		number.align = TextureNum.Alignment.ALIGN_RIGHT;
 		com.albelix.PaymentStandIn.answerPaid = true;
 		IronSlaysMain.enegy = 0;
 		host.Run("stage PendingRevive", "tap RevivePaneYesButton");
 		string report = host.Run("tap ItemmallBuyPaneInGame/YesButton");
 		Assert.Contains("EnergyNum = " + energy, report);
+		Assert.False(number.digitTexture[0].gameObject.active);
 		Assert.Contains("store: purchased com.albelix.armorslays.enegy" + energy + ",1", report);
 		Assert.Equal(1, PlayerPrefs.GetInt("ItemmallCount"));
 		Assert.Contains("stage 1 Start", host.Run("tap RevivePaneYesButton"));
@@ -246,6 +265,17 @@ public class StageTests : SceneTest
 		float width = bar.guiTexture.pixelInset.width;
 		bar.SetBar(25);
 		Assert.Equal(width * 0.75f, bar.guiTexture.pixelInset.width);
+		bar.usage = 50;
+		host.Run("frames 1");
+		bar.usage = 20;
+		host.Run("frames 1");
+		Assert.Equal(width * 0.8f, bar.guiTexture.pixelInset.width);
+		// A bar set before its first frame keeps its full width as the base.
+		NewHPBar early = Build.Shown("EarlyBar").AddComponent<NewHPBar>();
+		width = early.guiTexture.pixelInset.width;
+		early.SetBar(50);
+		host.Run("frames 1");
+		Assert.Equal(width, early.guiTexture.pixelInset.width);
 		Fresh.Get<BossLabel>("BossLabel").show();
 		Assert.Contains("[BossLabel]", host.Run("frames 1"));
 		Assert.DoesNotContain("[BossLabel]", host.Run("frames 30"));

@@ -24,6 +24,7 @@ public class DicussButton : CustomButtonTextures {
 		}
 		else{
 			Destroy(gameObject);
+			enabled = false;
 		}
 		
 	}

@@ -17,13 +17,14 @@ public class Enemy1 : MonoBehaviour {
 	void Start () {
 		lastUpdateTime = 0;
 		SetPositionAndSpeed();
+		targetPos = GetPlayerPos();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		float deltaSpeed = curSpeed * Time.deltaTime;
 		// lastUpdateTime starts at 0, so the first refresh happens once Time.time passes 2. Until
-		// then targetPos is still its default value.
+		// then targetPos is the player's position taken in Start.
 		if (Time.time > lastUpdateTime + 2) {
 			targetPos = GetPlayerPos();
 			lastUpdateTime = Time.time;

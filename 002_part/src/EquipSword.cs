@@ -25,7 +25,7 @@ public class EquipSword : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (sword) {
+		if (curSword) {
 			foreach (TrailRenderer trailRenderer in curSword.GetComponentsInChildren<TrailRenderer>()) {
 				// Each trail is set again every frame, so it switches off as soon as the attack
 				// animation stops.

@@ -19,6 +19,7 @@ public class GCShowAchievementButton : CustomButtonTextures {
 			touchBegan = false;
 		} else {
 			Destroy(gameObject);
+			enabled = false;
 		}
 	}
 	

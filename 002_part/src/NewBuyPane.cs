@@ -261,7 +261,7 @@ public class NewBuyPane : MonoBehaviour
 			slotTip.gameObject.active = true;
 			break;
 		case StartFactory.ChooseRobotState.MainWeapon:
-			if(selectScript.attrBodyArray.Length > id)
+			if(selectScript.attrMainWeaponArray.Length > id)
 			{
 				levelAttr = selectScript.GetAttrMainWeapon(id).getLevelUpAttr(level);
 				power = levelAttr.power;
@@ -277,7 +277,7 @@ public class NewBuyPane : MonoBehaviour
 			}
 			break;
 		case StartFactory.ChooseRobotState.SubWeaponA:
-			if(selectScript.attrBodyArray.Length > id)
+			if(selectScript.attrSubWeaponAArray.Length > id)
 			{
 				levelAttr = selectScript.GetAttrSubWeaponA(id).getLevelUpAttr(level);
 				power = levelAttr.power;
@@ -293,7 +293,7 @@ public class NewBuyPane : MonoBehaviour
 			}
 			break;
 		case StartFactory.ChooseRobotState.SubWeaponB:
-			if(selectScript.attrBodyArray.Length > id)
+			if(selectScript.attrSubWeaponBArray.Length > id)
 			{
 				levelAttr = selectScript.GetAttrSubWeaponB(id).getLevelUpAttr(level);
 				power = levelAttr.power;
@@ -308,7 +308,7 @@ public class NewBuyPane : MonoBehaviour
 			}
 			break;
 		case StartFactory.ChooseRobotState.Core:
-			if(selectScript.attrBodyArray.Length > id)
+			if(selectScript.attrCoreArray.Length > id)
 			{
 				levelAttr = selectScript.GetAttrCore(id).getLevelUpAttr(level);
 				power = levelAttr.power;
@@ -456,7 +456,7 @@ public class NewBuyPane : MonoBehaviour
 				}
 				break;
 			case StartFactory.ChooseRobotState.MainWeapon:
-				if(selectScript.attrBodyArray.Length > id)
+				if(selectScript.attrMainWeaponArray.Length > id)
 				{
 					levelAttr = selectScript.GetAttrMainWeapon(id).getLevelUpAttr(level);
 					power = levelAttr.power;
@@ -482,7 +482,7 @@ public class NewBuyPane : MonoBehaviour
 				}
 				break;
 			case StartFactory.ChooseRobotState.SubWeaponA:
-				if(selectScript.attrBodyArray.Length > id)
+				if(selectScript.attrSubWeaponAArray.Length > id)
 				{
 					levelAttr = selectScript.GetAttrSubWeaponA(id).getLevelUpAttr(level);
 					power = levelAttr.power;
@@ -507,7 +507,7 @@ public class NewBuyPane : MonoBehaviour
 				}
 				break;
 			case StartFactory.ChooseRobotState.SubWeaponB:
-				if(selectScript.attrBodyArray.Length > id)
+				if(selectScript.attrSubWeaponBArray.Length > id)
 				{
 					levelAttr = selectScript.GetAttrSubWeaponB(id).getLevelUpAttr(level);
 					power = levelAttr.power;
@@ -532,7 +532,7 @@ public class NewBuyPane : MonoBehaviour
 				}
 				break;
 			case StartFactory.ChooseRobotState.Core:
-				if(selectScript.attrBodyArray.Length > id)
+				if(selectScript.attrCoreArray.Length > id)
 				{
 					levelAttr = selectScript.GetAttrCore(id).getLevelUpAttr(level);
 					power = levelAttr.power;

@@ -15,6 +15,9 @@ public class NewHPBar : MonoBehaviour {
 	
 	void Start()
 	{
+		if (inited) {
+			return;
+		}
 		gTexture = GetComponent<GUITexture>();
 		defaultPixelInset = guiTexture.pixelInset;
 		inited = true;
@@ -22,7 +25,7 @@ public class NewHPBar : MonoBehaviour {
 	
 	void Update ()
 	{
-		if (curUsage - usage < 0.001f) {
+		if (Mathf.Abs(curUsage - usage) >= 0.001f) {
 			SetBar(usage);
 		}
 	}
@@ -30,7 +33,7 @@ public class NewHPBar : MonoBehaviour {
 	public void SetBar (float newUsage)
 	{
 		// SetBar can be called before Start has run, so it captures the default inset itself
-		// first.
+		// first, and the engine's later Start keeps it.
 		if (inited == false) {
 			Start();
 		}

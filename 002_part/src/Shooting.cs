@@ -52,9 +52,9 @@ public class Shooting : MonoBehaviour {
 
         float autoSwingRange = playerScript.GetSwordAttackRange();
         float distance = autoAimScript.GetSqrMagnitude(transform.position);
-        // The squared distance from GetSqrMagnitude is compared directly with the sword range. A
+        // The squared distance from GetSqrMagnitude is compared with the squared sword range. A
         // negative distance or a zero range skips the swing.
-        if (autoSwingRange > 0 && distance >= 0 && distance <= autoSwingRange && wielding != null && wielding.enabled) {
+        if (autoSwingRange > 0 && distance >= 0 && distance <= autoSwingRange * autoSwingRange && wielding != null && wielding.enabled) {
           wielding.SetCanWield(true);
           flag = wielding.ManualWield();
         }

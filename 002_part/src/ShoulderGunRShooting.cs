@@ -78,7 +78,8 @@ public class ShoulderGunRShooting : MonoBehaviour {
     
     // The GunFire child's renderer serves as the muzzle flash; it is shown on each shot and hidden
     // 0.1 s later by Update.
-    gunFire = shoulderGun.transform.FindChild("GunFire").gameObject;
+    Transform gunFireTrans = shoulderGun.transform.FindChild("GunFire");
+    gunFire = gunFireTrans ? gunFireTrans.gameObject : null;
     if (gunFire && gunFire.renderer) {
       gunFire.renderer.enabled = false;
     }
@@ -189,7 +190,7 @@ public class ShoulderGunRShooting : MonoBehaviour {
             // GunTip.
             newQ.eulerAngles = new Vector3(0, -0.5f*curGunProperty.angle + curGunProperty.angle/(curGunProperty.bulletNum - 1)*i, 0);
             Quaternion shootRot = newQ * childTrans2.rotation;
-            SpawnBullet(outInstance, childTrans1.position, shootRot);
+            SpawnBullet(outInstance, (childTrans1 ? childTrans1 : childTrans2).position, shootRot);
           }
         } else if (curGunProperty.bulletNum == 1) {
           // A single bullet spawns at GunTip instead when GunFire is absent.

@@ -85,7 +85,8 @@ public class ShoulderGunShooting : MonoBehaviour {
       slotScript.SetIconTextures(iconTextures, pos);
     }
     
-    gunFire = shoulderGun.transform.FindChild("GunFire").gameObject;
+    Transform gunFireTrans = shoulderGun.transform.FindChild("GunFire");
+    gunFire = gunFireTrans ? gunFireTrans.gameObject : null;
     if (gunFire && gunFire.renderer) {
       gunFire.renderer.enabled = false;
     }
@@ -194,7 +195,7 @@ public class ShoulderGunShooting : MonoBehaviour {
             // get -20, -10, 0, 10 and 20.
             newQ.eulerAngles = new Vector3(0, -0.5f*curGunProperty.angle + curGunProperty.angle/(curGunProperty.bulletNum - 1)*i, 0);
             Quaternion shootRot = newQ * childTrans2.rotation;
-            SpawnBullet(outInstance, childTrans1.position, shootRot);
+            SpawnBullet(outInstance, (childTrans1 ? childTrans1 : childTrans2).position, shootRot);
           }
         } else if (curGunProperty.bulletNum == 1) {
           if (childTrans1){

@@ -125,16 +125,16 @@ public class TextureNum : MonoBehaviour
 			{
 				int x = digitTexture.Length - i - 1;
 				
-				if(x < digitCount && digitTexture[x] != null)
+				if(i < digitCount && digitTexture[x] != null)
 				{
 					digitTexture[x].gameObject.active = true;
-					digitTexture[x].transform.position = new Vector3(digitTexture[i].transform.position.x,
-						digitTexture[i].transform.position.y, zBuffer);
+					digitTexture[x].transform.position = new Vector3(digitTexture[x].transform.position.x,
+						digitTexture[x].transform.position.y, zBuffer);
 					digitTexture[x].pixelInset = new Rect(rectX + (defaultPixelInset.x + defaultPixelInset.width * x) * ratio,
 						rectY + (defaultPixelInset.y + defaultPixelInset.height) * ratio - defaultPixelInset.height * ratio,
 						defaultPixelInset.width * ratio,
 						defaultPixelInset.height * ratio);
-					digitTexture[x].texture = numTexture[displayTextureIndex[x]];
+					digitTexture[x].texture = numTexture[displayTextureIndex[i]];
 				}
 				else if(digitTexture[x] != null)
 				{
