@@ -13,9 +13,9 @@ public class KPayPlugin : MonoBehaviour
 		// the Java init again.
 		if(null == _pluginObject)
 		{
-			using(AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.albelix.unitykpay.UnityKPay"))
+			using(AndroidJavaClass pluginClass = new AndroidJavaClass("com.albelix.unitykpay.UnityKPay"))
 			{
-				_pluginObject = cls_UnityPlayer.CallStatic<AndroidJavaObject>("instance");
+				_pluginObject = pluginClass.CallStatic<AndroidJavaObject>("instance");
 			}			
 		}		
 		// This is checked again after the lookup. While the object stays null, isKPayExist and pay

@@ -7,9 +7,9 @@ public class MMPayPlugin
 	{
 		if(_pluginObject == null)
 		{
-			using(AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass ("com.albelix.unitymmpay.UnityMMPay"))
+			using(AndroidJavaClass pluginClass = new AndroidJavaClass ("com.albelix.unitymmpay.UnityMMPay"))
 			{
-				_pluginObject = cls_UnityPlayer.CallStatic<AndroidJavaObject> ("instance");
+				_pluginObject = pluginClass.CallStatic<AndroidJavaObject> ("instance");
 			}
 		}
 		

@@ -12,9 +12,9 @@ public class PlasmaPlugin : MonoBehaviour
 		// The Java instance is cached, so later init calls reuse it but call the Java init again.
 		if(null == _pluginObject)
 		{
-			using(AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.albelix.unityplasma.UnityPlasma"))
+			using(AndroidJavaClass pluginClass = new AndroidJavaClass("com.albelix.unityplasma.UnityPlasma"))
 			{
-				_pluginObject = cls_UnityPlayer.CallStatic<AndroidJavaObject>("instance");
+				_pluginObject = pluginClass.CallStatic<AndroidJavaObject>("instance");
 			}			
 		}		
 		if(null!=_pluginObject)

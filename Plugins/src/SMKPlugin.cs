@@ -48,9 +48,9 @@ public class SMKPlugin
 		if(null == _pluginObject)
 		{
 			// The Java instance is fetched once and cached, and init is sent on every call.
-			using(AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.albelix.unitysmk.UnitySMKPlugin"))
+			using(AndroidJavaClass pluginClass = new AndroidJavaClass("com.albelix.unitysmk.UnitySMKPlugin"))
 			{
-				_pluginObject = cls_UnityPlayer.CallStatic<AndroidJavaObject>("instance");
+				_pluginObject = pluginClass.CallStatic<AndroidJavaObject>("instance");
 			}			
 		}		
 		
@@ -163,7 +163,7 @@ public class SMKPlugin
 
 		if(Int32.TryParse(status, out transStatus))
 		{
-			return (TransStatus)(Int32.Parse(status));
+			return (TransStatus)transStatus;
 		}
 		else
 		{

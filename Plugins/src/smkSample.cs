@@ -20,7 +20,7 @@ public class smkSample : MonoBehaviour
 		SMKPluginMsgManager.payFailedDelegateEvent += payFailedEvent;
 		SMKPluginMsgManager.paySucceededDelegateEvent += paySucceededEvent;
 		SMKPluginMsgManager.getPaidCountDelegateEvent += getPaidCountEvent;
-		SMKPluginMsgManager.validatePaidDelegateEvent += validatePaiDelegateEvent;
+		SMKPluginMsgManager.validatePaidDelegateEvent += validatePaidDelegateEvent;
 		SMKPluginMsgManager.duplicatePaidDelegateEvent += duplicatePaidDelegateEvent;
 	}
 
@@ -30,7 +30,7 @@ public class smkSample : MonoBehaviour
 		SMKPluginMsgManager.payFailedDelegateEvent -= payFailedEvent;
 		SMKPluginMsgManager.paySucceededDelegateEvent -= paySucceededEvent;
 		SMKPluginMsgManager.getPaidCountDelegateEvent -= getPaidCountEvent;
-		SMKPluginMsgManager.validatePaidDelegateEvent -= validatePaiDelegateEvent;
+		SMKPluginMsgManager.validatePaidDelegateEvent -= validatePaidDelegateEvent;
 		SMKPluginMsgManager.duplicatePaidDelegateEvent -= duplicatePaidDelegateEvent;
 	}
 
@@ -64,7 +64,7 @@ public class smkSample : MonoBehaviour
 		_paidProductCount = paidCount;
 	}
 
-	void validatePaiDelegateEvent (string productIdentifier, string orderNo, string transNo, int validate)
+	void validatePaidDelegateEvent (string productIdentifier, string orderNo, string transNo, int validate)
 	{
 		Debug.Log(productIdentifier + " " + orderNo + " " + transNo + " " + validate);
 	}
