@@ -150,7 +150,7 @@ public class AttrDisplay : MonoBehaviour {
 		int power = -1;
 		int armor = -1;
 		int speed = -1;
-		int returnTime = -1;
+		int slot = -1;
 		int swordLevel = -1;
 		RobotSelection.LevelUpAttr attr = null;
 		
@@ -189,13 +189,12 @@ public class AttrDisplay : MonoBehaviour {
 			break;
 		case StartFactory.ChooseRobotState.Booster:
 			attr = selectScript.GetAttrBooster(id).getLevelUpAttr(level);
-			// The booster's slot count is held in returnTime and shown in row 2.
-			returnTime = attr.slot;
+			slot = attr.slot;
 			speed = attr.speed;	
 			attrNum2_1.show();
 			
 			attrNum1_1.UpdateNumber(speed);
-			attrNum2_1.UpdateNumber(returnTime);
+			attrNum2_1.UpdateNumber(slot);
 			
 			labelSlot1.texture = labelTexture[2];
 			labelSlot2.gameObject.active = true;

@@ -26,9 +26,9 @@ public class BarPoints : MonoBehaviour {
 	    Rect windowRect = AdjustScreen.getGUIRect();
 	    
 	    for (int i = 0; i < barPoints.Length; i++) {
-	        CustomGUITexture temp = barPoints[i].GetComponent("CustomGUITexture") as CustomGUITexture;
+	        CustomGUITexture customTexture = barPoints[i].GetComponent("CustomGUITexture") as CustomGUITexture;
 	        
-	        Rect pixelPos = temp.GetDefaultInset();
+	        Rect pixelPos = customTexture.GetDefaultInset();
 	        pixelPos.x = windowRect.x + (startingPos.x + pixelPos.x) * ratio;
 	        // Converts the downward design y to the inset axis. For example, ratio 1, window y 0,
 	        // startingPos.y 10, inset y 5 and height 4 give -(10+5+4) - 4 = -23.

@@ -98,7 +98,7 @@ public class BuyButton : CustomButtonTextures {
 	private void PerformAction() {
 		// Rechecks the screen, the robot choice state and CanBuy, because OnMouseDown calls this
 		// without the Update gate.
-		if (factoryScript.GetFactoryState() == StartFactory.FactoryState.ChooseRobot && (int)factoryScript.GetChooseRobotState() != 0 && factoryScript.CanBuy(true)) {
+		if (factoryScript.GetFactoryState() == StartFactory.FactoryState.ChooseRobot && factoryScript.GetChooseRobotState() != StartFactory.ChooseRobotState.MainMenu && factoryScript.CanBuy(true)) {
             PlaySound();
 			factoryScript.SetBuyState(StartFactory.BuyState.BuyConfirm);
 		}

@@ -17,7 +17,7 @@ public class BuyConfirmLabel : CustomLabel {
 	
 	// Update is called once per frame
 	void Update () {
-	    if (factoryScript.GetFactoryState() == StartFactory.FactoryState.ChooseRobot && (int)factoryScript.GetChooseRobotState() != 0
+	    if (factoryScript.GetFactoryState() == StartFactory.FactoryState.ChooseRobot && factoryScript.GetChooseRobotState() != StartFactory.ChooseRobotState.MainMenu
 		&& factoryScript.GetBuyState() == StartFactory.BuyState.BuyConfirm)
             LabelEnabled(true);
         else

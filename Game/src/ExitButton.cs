@@ -89,7 +89,6 @@ public class ExitButton : CustomButtonTextures {
 	{
 		if (factoryScript.GetFactoryState() == StartFactory.FactoryState.Open) {
 			PlaySound();
-			GameObject factory = GameObject.Find("StartFactory");
 			
 			ItemMallManager itemMallManager = ItemMallManager.Instance();
 			// Only the CM method goes through CMPlugin.exitGame; UNICOM_VAC and MMPAY_UNICOM_VAC

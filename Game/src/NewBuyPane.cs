@@ -388,8 +388,8 @@ public class NewBuyPane : MonoBehaviour
 		// With a next level the loop runs from curLevel to buyLevel, otherwise it covers curLevel
 		// only. Example: curLevel 2 and buyLevel 3 fill the current column from level 2, then the
 		// next column and the cost from level 3.
-		int curLevel1 = hasNextLevel ? buyLevel : curLevel;
-		for(int level = curLevel; level <= curLevel1; ++level)
+		int lastLevel = hasNextLevel ? buyLevel : curLevel;
+		for(int level = curLevel; level <= lastLevel; ++level)
 		{ 
 			switch(factoryScript.GetChooseRobotState())
 			{

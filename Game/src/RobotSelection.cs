@@ -413,8 +413,8 @@ public class RobotSelection : MonoBehaviour {
 		/// Index of the part within the catalogue named by state.
 		/// </summary>
 		public int itemId;
-		public SpecialItem(int num, IronSlaysMain.SavedType robotState, int item){
-			id = num;
+		public SpecialItem(int specialId, IronSlaysMain.SavedType robotState, int item){
+			id = specialId;
 			state = robotState;
 			itemId = item;
 		}

@@ -358,7 +358,7 @@ public class StartFactory : MonoBehaviour {
 	/// The unlock product opens the first map after the free one; the maps after it open by play.
 	/// </summary>
 	public bool canGameLevelUnlockByEnergy() {
-		return ironSlaysMain.UnlockedStage == 0 && (int)GetMapType() == 1;
+		return ironSlaysMain.UnlockedStage == 0 && GetMapType() == ChooseMapType.SeaBase;
 	}
 
 	public int GetMapSavedStage() {

@@ -7,8 +7,6 @@ public class hideBuyButton : MonoBehaviour {
 	
 	void Awake()
 	{
-		GameObject go = GameObject.Find ("StartFactory");			//用于访问角色改造内部成员变量的对象句柄
-		
 		ItemMallManager _itemMallManager = ItemMallManager.Instance ();
 		
 		// _hideWhenCM hides the object under CM, and _showWhenCM hides it under any other method.
