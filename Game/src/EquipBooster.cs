@@ -22,12 +22,12 @@ public class EquipBooster : MonoBehaviour {
 
     private void DisplayBooster()
     {
-        Transform Spine = gameObject.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine");
-        if (Spine != null)
+        Transform spine = gameObject.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine");
+        if (spine != null)
         {
-            Transform bipHandR = gameObject.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Z Booster");
-            curBooster = Instantiate(booster, bipHandR.position, bipHandR.rotation) as GameObject;
-            curBooster.transform.parent = Spine;
+            Transform boosterBone = gameObject.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Z Booster");
+            curBooster = Instantiate(booster, boosterBone.position, boosterBone.rotation) as GameObject;
+            curBooster.transform.parent = spine;
             
             // The prefab must carry a Booster component, because SetOwner is called on the result
             // without a check.

@@ -38,8 +38,8 @@ public class EquipGun : MonoBehaviour {
             curGun = Instantiate(gun, handPos.position, gunTip01.rotation) as GameObject;
 			curGun.transform.parent = handPos;
 
-			GameObject Shootings = GameObject.Find("Shooting");
-			Shooting shootingScript = Shootings.GetComponent("Shooting") as Shooting;
+			GameObject shootingObject = GameObject.Find("Shooting");
+			Shooting shootingScript = shootingObject.GetComponent("Shooting") as Shooting;
 			shootingScript.ChangeGun(curGun);
         }
 		else Debug.Log("Error: Right hand not found");

@@ -55,8 +55,8 @@ public class EquipShoulderGun : MonoBehaviour {
     {
         // The spine is the parent for both guns; if it is missing, nothing is spawned and nothing
         // is logged.
-        Transform hidden = gameObject.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine");
-        if (hidden != null)
+        Transform spine = gameObject.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine");
+        if (spine != null)
         {
   			// Left shoulder gun
             Transform bipShoulderL = gameObject.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/ShouldergunL");
@@ -64,20 +64,20 @@ public class EquipShoulderGun : MonoBehaviour {
 			// without affecting the other.
 			if (bipShoulderL && shoulderGun) {
 				curShoulderGun = Instantiate(shoulderGun, bipShoulderL.position, bipShoulderL.rotation) as GameObject;
-				curShoulderGun.transform.parent = hidden;
+				curShoulderGun.transform.parent = spine;
 	
-				GameObject Shootings = GameObject.Find("Shooting");
-				ShoulderGunShooting shootingScript = Shootings.GetComponent("ShoulderGunShooting") as ShoulderGunShooting;
+				GameObject shootingObject = GameObject.Find("Shooting");
+				ShoulderGunShooting shootingScript = shootingObject.GetComponent("ShoulderGunShooting") as ShoulderGunShooting;
 				shootingScript.ChangeShoulderGun(curShoulderGun);
 			}
 			// Right shoulder gun
 			Transform bipShoulderR = gameObject.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/ShouldergunR");
 			if (bipShoulderR && shoulderGun_R) {
 				curShoulderGun_R = Instantiate(shoulderGun_R, bipShoulderR.position, bipShoulderR.rotation) as GameObject;
-				curShoulderGun_R.transform.parent = hidden;
+				curShoulderGun_R.transform.parent = spine;
 	
-				GameObject Shootings = GameObject.Find("Shooting");
-				ShoulderGunRShooting shootingScript = Shootings.GetComponent("ShoulderGunRShooting") as ShoulderGunRShooting;
+				GameObject shootingObject = GameObject.Find("Shooting");
+				ShoulderGunRShooting shootingScript = shootingObject.GetComponent("ShoulderGunRShooting") as ShoulderGunRShooting;
 				shootingScript.ChangeShoulderGun(curShoulderGun_R);
 			}
         }

@@ -18,7 +18,7 @@ public class MobRobotEquipBooster : MonoBehaviour {
 		DisplayBooster();
 	}
 	
-	public void SetGun(GameObject newBooster) {
+	public void SetBooster(GameObject newBooster) {
 		if (curBooster) {
 			GameObject.Destroy(curBooster);
 			curBooster = null;
