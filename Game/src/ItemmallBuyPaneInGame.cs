@@ -247,23 +247,23 @@ public class ItemmallBuyPaneInGame : CustomLabel
 	
 	private void ProcessProductEffect(string productIdentifier, int qty, bool isValidateReceipt)
 	{
-		IronSlaysMain iromMain = stageScript.getIronSlaysMain();
+		IronSlaysMain ironMain = stageScript.getIronSlaysMain();
 		if(productIdentifier == ItemMallManager.productPrefix+"enegy15"){
-			iromMain.UpdateEnegy(15);//エネルギーを15補充
-			iromMain.UpdateItemmallCount();
+			ironMain.UpdateEnegy(15);//エネルギーを15補充
+			ironMain.UpdateItemmallCount();
 			// エネルギー表示更新
 			stageScript.UpdateEnergyNumber(IronSlaysMain.enegy);
 		}else if(productIdentifier == ItemMallManager.productPrefix+"enegy10"){
-			iromMain.UpdateEnegy(10);//エネルギーを10補充
-			iromMain.UpdateItemmallCount();
+			ironMain.UpdateEnegy(10);//エネルギーを10補充
+			ironMain.UpdateItemmallCount();
 			// エネルギー表示更新
 			stageScript.UpdateEnergyNumber(IronSlaysMain.enegy);
 		}else if(productIdentifier == ItemMallManager.productPrefix+"unlockstage"){
-			iromMain.UpdateMoney(80000);//お金を80,000
-			iromMain.UpdateItemmallCount();
+			ironMain.UpdateMoney(80000);//お金を80,000
+			ironMain.UpdateItemmallCount();
 			//ｽﾃｰｼﾞｱﾝﾛｯｸ、GameFinishedとかやる
-			iromMain.UnlockedStage = 1;//ジャングルクリア
-			iromMain.UpdateGameFinished(RobotSelection.AchMapType.Jungle,false);
+			ironMain.UnlockedStage = 1;//ジャングルクリア
+			ironMain.UpdateGameFinished(RobotSelection.AchMapType.Jungle,false);
 			Instance.upRobotLevel();
 		}
 	}

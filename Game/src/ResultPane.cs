@@ -20,7 +20,7 @@ public class ResultPane : MonoBehaviour {
 	private GUITextureButton restartButton;
 	private GUITextureButton quitButton;
 	
-	private DisplayNumbers stageProgresNum;
+	private DisplayNumbers stageProgressNum;
 	
 	private bool display;
 	private bool delayDisplay;
@@ -53,7 +53,7 @@ public class ResultPane : MonoBehaviour {
 		quitButton.buttonEventHandler += OnButtonClick;
 		transform.Find("EnergyButton").gameObject.GetComponent<GUITextureButton>().buttonEventHandler += OnButtonClick;
 		
-		stageProgresNum = transform.Find("StageNum").gameObject.GetComponent<DisplayNumbers>();
+		stageProgressNum = transform.Find("StageNum").gameObject.GetComponent<DisplayNumbers>();
 		
 		setDisplay(false);
 	}
@@ -86,7 +86,7 @@ public class ResultPane : MonoBehaviour {
 			
 			if(isShowResult)
 			{
-				stageProgresNum.UpdateNumber(stageScript.stage);
+				stageProgressNum.UpdateNumber(stageScript.stage);
 				//  Update result
 				originalMoneyScript.UpdateNumber(IronSlaysMain.money-Player.score);
 				earnMoneyScript.UpdateNumber(Player.score);
@@ -112,14 +112,14 @@ public class ResultPane : MonoBehaviour {
 			stageScript.SetStageState(StartStage.StageState.End);
 		}else if(buttonName == "Next")
 		{
-			bool isUnlockDialig= false;
+			bool isUnlockDialog= false;
 			if(stageScript.needUnlockStage())
 			{
 				ItemmallBuyPaneInGame.Instance.unlockMapStage();
-				isUnlockDialig = true;
+				isUnlockDialog = true;
 			}
 			
-			if(! isUnlockDialig)
+			if(! isUnlockDialog)
 			{
 				Player.score = 0;
 				stageScript.SetStageState(StartStage.StageState.Restart);

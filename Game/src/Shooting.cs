@@ -45,24 +45,24 @@ public class Shooting : MonoBehaviour {
 
       if(GetTouched())
       {
-      bool flag = false;
+      bool wielded = false;
       if (autoAimScript != null) {
         // 每次晃动摇杆都自动选敌人，因为地图上会有新怪进来
         autoAimScript.FindClosetTarget();
 
         float autoSwingRange = playerScript.GetSwordAttackRange();
-        float distance = autoAimScript.GetSqrMagnitude(transform.position);
+        float sqrDistance = autoAimScript.GetSqrMagnitude(transform.position);
         // The squared distance from GetSqrMagnitude is compared with the squared sword range. A
         // negative distance or a zero range skips the swing.
-        if (autoSwingRange > 0 && distance >= 0 && distance <= autoSwingRange * autoSwingRange && wielding != null && wielding.enabled) {
+        if (autoSwingRange > 0 && sqrDistance >= 0 && sqrDistance <= autoSwingRange * autoSwingRange && wielding != null && wielding.enabled) {
           wielding.SetCanWield(true);
-          flag = wielding.ManualWield();
+          wielded = wielding.ManualWield();
         }
       } else if (wielding != null && wielding.enabled) {
-        flag = wielding.ManualWield();
+        wielded = wielding.ManualWield();
       }
         // A swing that went through suppresses all gun fire for this frame.
-        if(flag == false && this.enabled)
+        if(wielded == false && this.enabled)
         {
           FireBullet();
           
@@ -123,24 +123,24 @@ public class Shooting : MonoBehaviour {
         lastFireTime = Time.time;
       }
 
-      Transform childTrans = this.gameObject.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Neck/Bip001 R Clavicle/Bip001 R UpperArm/Bip001 R Forearm/Bip001 R Hand/GunTip01");
-      GameObject outInstance;
+      Transform gunTip = this.gameObject.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Neck/Bip001 R Clavicle/Bip001 R UpperArm/Bip001 R Forearm/Bip001 R Hand/GunTip01");
+      GameObject bulletPrefab;
       if (playerScript.GetBuff() == StartStage.BuffType.FirePower) {
-        outInstance = curGunProperty.bullet_super;
+        bulletPrefab = curGunProperty.bullet_super;
       } else {
-        outInstance = curGunProperty.bullet;
+        bulletPrefab = curGunProperty.bullet;
       }
       // For a spread shot, bullets fan out evenly in yaw across angle degrees around the GunTip01
       // rotation; for example, 3 bullets over 30 degrees get offsets of -15, 0 and 15.
       if (curGunProperty.bulletNum > 1) {
         for (int i = 0; i < curGunProperty.bulletNum; i++) {
-          Quaternion newQ = Quaternion.identity;
-          newQ.eulerAngles = new Vector3(0, -0.5f*curGunProperty.angle + curGunProperty.angle/(curGunProperty.bulletNum - 1)*i, 0);
-          Quaternion shootRot = newQ * childTrans.rotation;
-          SpawnBullet(outInstance, gunFire.transform.position, shootRot);
+          Quaternion rotDelta = Quaternion.identity;
+          rotDelta.eulerAngles = new Vector3(0, -0.5f*curGunProperty.angle + curGunProperty.angle/(curGunProperty.bulletNum - 1)*i, 0);
+          Quaternion shootRot = rotDelta * gunTip.rotation;
+          SpawnBullet(bulletPrefab, gunFire.transform.position, shootRot);
         }
       } else if (curGunProperty.bulletNum == 1) {
-        SpawnBullet(outInstance, gunFire.transform.position, childTrans.rotation);       
+        SpawnBullet(bulletPrefab, gunFire.transform.position, gunTip.rotation);       
       } else {
         // A bulletNum below 1 only logs, yet lastShotTime still advances.
         Debug.Log("No default bulletNum for " + gunFire.transform.parent.gameObject.name);

@@ -61,15 +61,15 @@ public class ShoulderGunRShooting : MonoBehaviour {
 
     Gun gunScript = shoulderGun.GetComponent("Gun") as Gun;
     curGunProperty = gunScript.GetGunProperty();
-    SlotTextures slotScriptTmp = slotTextures.GetComponent("SlotTextures") as SlotTextures;
+    SlotTextures slotTexturesScript = slotTextures.GetComponent("SlotTextures") as SlotTextures;
     Texture[] iconTextures = null;
     Vector2 pos = new Vector2();
 
-    if (slotScriptTmp) {
-      iconTextures = slotScriptTmp.GetTextures(curGunProperty.gunType, curGunProperty.gunDir);
+    if (slotTexturesScript) {
+      iconTextures = slotTexturesScript.GetTextures(curGunProperty.gunType, curGunProperty.gunDir);
 
       // Passes slot position index 2, where ShoulderGunShooting passes 1.
-      pos = slotScriptTmp.GetPos(curGunProperty.gunType, curGunProperty.gunDir, 2);
+      pos = slotTexturesScript.GetPos(curGunProperty.gunType, curGunProperty.gunDir, 2);
     }
 
     if (slotScript) {
@@ -174,30 +174,30 @@ public class ShoulderGunRShooting : MonoBehaviour {
           lastFireTime = Time.time;
         }
 
-        Transform childTrans1 = curShoulderGun.transform.FindChild("GunFire");
-        Transform childTrans2 = curShoulderGun.transform.FindChild("GunTip");
+        Transform gunFireTrans = curShoulderGun.transform.FindChild("GunFire");
+        Transform gunTipTrans = curShoulderGun.transform.FindChild("GunTip");
 
-        GameObject outInstance;
+        GameObject bulletPrefab;
         if (playerScript.GetBuff() == StartStage.BuffType.FirePower) {
-          outInstance = curGunProperty.bullet_super;
+          bulletPrefab = curGunProperty.bullet_super;
         } else {
-          outInstance = curGunProperty.bullet;
+          bulletPrefab = curGunProperty.bullet;
         }
         if (curGunProperty.bulletNum > 1) {
           for (int i = 0; i < curGunProperty.bulletNum; i++) {
-            Quaternion newQ = Quaternion.identity;
+            Quaternion rotDelta = Quaternion.identity;
             // This is the same even yaw fan as the main gun, spawned at GunFire and oriented from
             // GunTip.
-            newQ.eulerAngles = new Vector3(0, -0.5f*curGunProperty.angle + curGunProperty.angle/(curGunProperty.bulletNum - 1)*i, 0);
-            Quaternion shootRot = newQ * childTrans2.rotation;
-            SpawnBullet(outInstance, (childTrans1 ? childTrans1 : childTrans2).position, shootRot);
+            rotDelta.eulerAngles = new Vector3(0, -0.5f*curGunProperty.angle + curGunProperty.angle/(curGunProperty.bulletNum - 1)*i, 0);
+            Quaternion shootRot = rotDelta * gunTipTrans.rotation;
+            SpawnBullet(bulletPrefab, (gunFireTrans ? gunFireTrans : gunTipTrans).position, shootRot);
           }
         } else if (curGunProperty.bulletNum == 1) {
           // A single bullet spawns at GunTip instead when GunFire is absent.
-          if (childTrans1){
-            SpawnBullet(outInstance, childTrans1.position, childTrans2.rotation);
+          if (gunFireTrans){
+            SpawnBullet(bulletPrefab, gunFireTrans.position, gunTipTrans.rotation);
           } else {
-            SpawnBullet(outInstance, childTrans2.position, childTrans2.rotation);
+            SpawnBullet(bulletPrefab, gunTipTrans.position, gunTipTrans.rotation);
           }
         } else {
           Debug.Log("No default bulletNum for " + curShoulderGun.name);

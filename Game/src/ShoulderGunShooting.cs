@@ -70,14 +70,14 @@ public class ShoulderGunShooting : MonoBehaviour {
 
     Gun gunScript = shoulderGun.GetComponent("Gun") as Gun;
     curGunProperty = gunScript.GetGunProperty();
-    SlotTextures slotScriptTmp = slotTextures.GetComponent("SlotTextures") as SlotTextures;
+    SlotTextures slotTexturesScript = slotTextures.GetComponent("SlotTextures") as SlotTextures;
     Texture[] iconTextures = null;
     Vector2 pos = new Vector2();
 
-    if (slotScriptTmp) {
-      iconTextures = slotScriptTmp.GetTextures(curGunProperty.gunType, curGunProperty.gunDir);
+    if (slotTexturesScript) {
+      iconTextures = slotTexturesScript.GetTextures(curGunProperty.gunType, curGunProperty.gunDir);
       // Passes slot position index 1, where the right gun passes 2.
-      pos = slotScriptTmp.GetPos(curGunProperty.gunType, curGunProperty.gunDir, 1);
+      pos = slotTexturesScript.GetPos(curGunProperty.gunType, curGunProperty.gunDir, 1);
     }
 
     if (slotScript) {
@@ -179,29 +179,29 @@ public class ShoulderGunShooting : MonoBehaviour {
           lastFireTime = Time.time;
         }
 
-        Transform childTrans1 = curShoulderGun.transform.FindChild("GunFire");
-        Transform childTrans2 = curShoulderGun.transform.FindChild("GunTip");
+        Transform gunFireTrans = curShoulderGun.transform.FindChild("GunFire");
+        Transform gunTipTrans = curShoulderGun.transform.FindChild("GunTip");
 
-        GameObject outInstance;
+        GameObject bulletPrefab;
         if (playerScript.GetBuff() == StartStage.BuffType.FirePower) {
-          outInstance = curGunProperty.bullet_super;
+          bulletPrefab = curGunProperty.bullet_super;
         } else {
-          outInstance = curGunProperty.bullet;
+          bulletPrefab = curGunProperty.bullet;
         }
         if (curGunProperty.bulletNum > 1) {
           for (int i = 0; i < curGunProperty.bulletNum; i++) {
-            Quaternion newQ = Quaternion.identity;
+            Quaternion rotDelta = Quaternion.identity;
             // Fans bulletNum bullets evenly in yaw over angle degrees; 5 bullets over 40 degrees
             // get -20, -10, 0, 10 and 20.
-            newQ.eulerAngles = new Vector3(0, -0.5f*curGunProperty.angle + curGunProperty.angle/(curGunProperty.bulletNum - 1)*i, 0);
-            Quaternion shootRot = newQ * childTrans2.rotation;
-            SpawnBullet(outInstance, (childTrans1 ? childTrans1 : childTrans2).position, shootRot);
+            rotDelta.eulerAngles = new Vector3(0, -0.5f*curGunProperty.angle + curGunProperty.angle/(curGunProperty.bulletNum - 1)*i, 0);
+            Quaternion shootRot = rotDelta * gunTipTrans.rotation;
+            SpawnBullet(bulletPrefab, (gunFireTrans ? gunFireTrans : gunTipTrans).position, shootRot);
           }
         } else if (curGunProperty.bulletNum == 1) {
-          if (childTrans1){
-            SpawnBullet(outInstance, childTrans1.position, childTrans2.rotation);
+          if (gunFireTrans){
+            SpawnBullet(bulletPrefab, gunFireTrans.position, gunTipTrans.rotation);
           } else {
-            SpawnBullet(outInstance, childTrans2.position, childTrans2.rotation);
+            SpawnBullet(bulletPrefab, gunTipTrans.position, gunTipTrans.rotation);
           }
         } else {
           Debug.Log("No default bulletNum for " + curShoulderGun.name);

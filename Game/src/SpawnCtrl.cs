@@ -25,16 +25,16 @@ public class SpawnCtrl : MonoBehaviour {
   //初始化所有的出生点的状态
   private void Awake () {
     //获得出生点的数量
-    GameObject[] tempSpawns = GameObject.FindGameObjectsWithTag ("SpawnPoint");
-    spawnPointCount = tempSpawns.Length;
+    GameObject[] spawnPoints = GameObject.FindGameObjectsWithTag ("SpawnPoint");
+    spawnPointCount = spawnPoints.Length;
 
     //申请存储出生点状态的哈希表的空间
     spawnPointStatus = new Hashtable (spawnPointCount);
 
-    if(tempSpawns.Length > 0){
+    if(spawnPoints.Length > 0){
       for (int i = 0; i < spawnPointCount; i++) {
         //给每个键值赋为bool型 默认没有使用过Unused： false；  Used: true
-        spawnPointStatus[tempSpawns[i].name] = false;
+        spawnPointStatus[spawnPoints[i].name] = false;
       }
     }else{
       Debug.Log ("No spawnPoints!");

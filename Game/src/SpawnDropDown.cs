@@ -18,19 +18,19 @@ public class SpawnDropDown : MonoBehaviour {
     public GameObject dropDownPoint;
   }
 
-  private float lastSpwanTime = 0;
+  private float lastSpawnTime = 0;
   private int spawnPointCount = 0;
   private spawnPoint[] dropDownArray;
 
   // Use this for initialization
   private void Start () {
-    lastSpwanTime = Time.time;
+    lastSpawnTime = Time.time;
 
-    GameObject[] tempSpawns = GameObject.FindGameObjectsWithTag ("DropDownPoint");
-    if (tempSpawns.Length > 0) {
-      dropDownArray = new spawnPoint[tempSpawns.Length];
-      for (int i = 0; i < tempSpawns.Length; i++) {
-        dropDownArray[i].dropDownPoint = tempSpawns[i];
+    GameObject[] dropDownPoints = GameObject.FindGameObjectsWithTag ("DropDownPoint");
+    if (dropDownPoints.Length > 0) {
+      dropDownArray = new spawnPoint[dropDownPoints.Length];
+      for (int i = 0; i < dropDownPoints.Length; i++) {
+        dropDownArray[i].dropDownPoint = dropDownPoints[i];
       }
     }
   }
@@ -39,9 +39,9 @@ public class SpawnDropDown : MonoBehaviour {
   private void Update () {
     // The timer restarts after every attempt, whether or not a crate spawned; a dropDownSpawnTime
     // of 0 tries every frame.
-    if (Time.time > lastSpwanTime + dropDownSpawnTime) {
+    if (Time.time > lastSpawnTime + dropDownSpawnTime) {
       SpawnBox();
-      lastSpwanTime = Time.time;
+      lastSpawnTime = Time.time;
     }
   }
 
@@ -57,17 +57,17 @@ public class SpawnDropDown : MonoBehaviour {
 
     if(dropDownArray != null && dropDownArray.Length > 0){
       // index collects the free point slots. For example, with points 1 and 3 occupied out of 5,
-      // it holds 0, 2 and 4, and tempLength is 3.
+      // it holds 0, 2 and 4, and freeCount is 3.
       int[] index = new int[dropDownArray.Length];
-      int tempLength = 0;
+      int freeCount = 0;
       for (int i = 0; i < dropDownArray.Length; i++) {
         if (dropDownArray[i].dropDownPoint.transform.GetChildCount() == 0) {
-          index[tempLength] = i;
-          tempLength++;
+          index[freeCount] = i;
+          freeCount++;
         }
       }
-      if (tempLength > 0) {
-        int randomIndex = Random.Range(0, tempLength);
+      if (freeCount > 0) {
+        int randomIndex = Random.Range(0, freeCount);
         if (dropDownObjects.Length > 0) {
           GameObject dropDownObj = Instantiate(dropDownObjects[ Random.Range(0, dropDownObjects.Length) ], dropDownArray[ index[randomIndex] ].dropDownPoint.transform.position,  dropDownArray[ index[randomIndex] ].dropDownPoint.transform.rotation ) as GameObject;
           if (dropDownObj) {

@@ -83,10 +83,10 @@ public class TextureNum : MonoBehaviour
 			digitCount = digitTexture.Length;
 		}
 		
-		updateTexure();
+		updateTexture();
 	}
 	
-	private void updateTexure()
+	private void updateTexture()
 	{
 		float ratio = AdjustScreen.GetGUIRatio();
 		Rect rect = AdjustScreen.getGUIRect();
