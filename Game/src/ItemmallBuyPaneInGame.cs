@@ -69,8 +69,8 @@ public class ItemmallBuyPaneInGame : CustomLabel
 	// Use this for initialization
 	void Start () 
 	{
-		GameObject gameObject = GameObject.Find("StartStage");
-		stageScript = gameObject.GetComponent("StartStage") as StartStage;
+		GameObject stageObject = GameObject.Find("StartStage");
+		stageScript = stageObject.GetComponent("StartStage") as StartStage;
 
 		guiLabel = GetComponentsInChildren<GUITexture>();
 		guiTextureLabel = transform.Find("Label").gameObject.GetComponent<GUITexture>();

@@ -42,8 +42,8 @@ public class ItemmallConfirmPane : CustomLabel {
 	// Use this for initialization
 	void Start () 
 	{
-		GameObject gameObject = GameObject.Find("StartFactory");
-		factoryScript = gameObject.GetComponent("StartFactory") as StartFactory;
+		GameObject factoryObject = GameObject.Find("StartFactory");
+		factoryScript = factoryObject.GetComponent("StartFactory") as StartFactory;
 		guiLabel = GetComponentsInChildren<GUITexture>();
 		titleLabel = transform.Find("Label").gameObject.GetComponent<GUITexture>();
 		quitYesButton = transform.Find("QuitYesButton").gameObject.GetComponent<GUITextureButton>();

@@ -10,8 +10,8 @@ public class Pause2Label : CustomLabel
 	
 	// Use this for initialization
 	void Start () {
-		GameObject gameObject = GameObject.Find("StartStage");
-		stageScript = gameObject.GetComponent("StartStage") as StartStage;
+		GameObject stageObject = GameObject.Find("StartStage");
+		stageScript = stageObject.GetComponent("StartStage") as StartStage;
 	}
 	
 	void Update () {

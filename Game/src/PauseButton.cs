@@ -8,8 +8,8 @@ public class PauseButton : CustomButtonTextures {
 
 	// Use this for initialization
 	void Start () {
-		GameObject gameObject = GameObject.Find("StartStage");
-		stageScript = gameObject.GetComponent("StartStage") as StartStage;
+		GameObject stageObject = GameObject.Find("StartStage");
+		stageScript = stageObject.GetComponent("StartStage") as StartStage;
 		gui = GetComponent<GUITexture>();
 		touchBegan = false;
 	}

@@ -6,8 +6,8 @@ public class PauseLabel : CustomLabel {
 	
 	// Use this for initialization
 	void Start () {
-		GameObject gameObject = GameObject.Find("StartStage");
-		stageScript = gameObject.GetComponent("StartStage") as StartStage;
+		GameObject stageObject = GameObject.Find("StartStage");
+		stageScript = stageObject.GetComponent("StartStage") as StartStage;
 	}
 	
 	// Update is called once per frame

@@ -17,8 +17,8 @@ public class QuitGamePane : CustomLabel {
 	// Use this for initialization
 	void Start () 
 	{
-		GameObject gameObject = GameObject.Find("StartFactory");
-		factoryScript = gameObject.GetComponent("StartFactory") as StartFactory;
+		GameObject factoryObject = GameObject.Find("StartFactory");
+		factoryScript = factoryObject.GetComponent("StartFactory") as StartFactory;
 		guiLabel = GetComponentsInChildren<GUITexture>();
 		quitYesButton = transform.Find("QuitYesButton").gameObject.GetComponent<GUITextureButton>();
 		quitNoButton = transform.Find("QuitNoButton").gameObject.GetComponent<GUITextureButton>();
@@ -38,8 +38,8 @@ public class QuitGamePane : CustomLabel {
 	{
 		if(factoryScript.GetFactoryState() == StartFactory.FactoryState.Open && Input.GetKeyDown(KeyCode.Escape))
 		{
-			GameObject gameObject = GameObject.Find("StartFactory");
-			ItemMallManager itemMallManager = gameObject.GetComponent("ItemMallManager") as ItemMallManager;
+			GameObject factoryObject = GameObject.Find("StartFactory");
+			ItemMallManager itemMallManager = factoryObject.GetComponent("ItemMallManager") as ItemMallManager;
 			if(itemMallManager != null && itemMallManager.androidPayMethod == ItemMallManager.AndroidPayMethod.CM)
 			{
 				CMPlugin.exitGame();

@@ -29,8 +29,8 @@ public class ResultPane : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		GameObject gameObject = GameObject.Find("StartStage");
-		stageScript = gameObject.GetComponent("StartStage") as StartStage;
+		GameObject stageObject = GameObject.Find("StartStage");
+		stageScript = stageObject.GetComponent("StartStage") as StartStage;
 		guiLabel = GetComponentsInChildren<GUITexture>();
 		stageClear = transform.Find("StageClear").gameObject;
 		stageFail = transform.Find("StageFail").gameObject;
